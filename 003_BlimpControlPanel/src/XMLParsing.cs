@@ -9,7 +9,7 @@ using System.Windows.Forms;
 /// <summary>
 /// Creates a kml file and data to plot on google earth.
 /// </summary>
-class xmlParsing
+partial class xmlParsing
 {
     /// <summary>
     /// These counters persist across calls on the same instance, so point names and timestamps
