@@ -816,9 +816,6 @@ namespace BlimpControlPanel
 		{
 			if (SetDefaultSerialPort(sp))
 			{
-				// Raises the data-received threshold at every byte. Reading is done by polling
-				// BytesToRead in the read thread.
-				sp.ReceivedBytesThreshold = 1;
 				sp.Open();
 				return sp.IsOpen;
 			}
@@ -1144,6 +1141,7 @@ namespace BlimpControlPanel
 			{
 				bgAltitude.Value = _altitude;
 				geCntrl.GotoPoint(_longitude, _latitude, _altitude);
+				LogGPSData(pcDate.ParameterValue, pcTime.ParameterValue, longitude, latitude, pcAltitude.ParameterValue);
 			}
 		}
 		private void ParseSignalToNoiseSignalStrengthData(string[] parameterData)
@@ -1276,6 +1274,27 @@ namespace BlimpControlPanel
 			DialogResult result = MessageBox.Show(this, "Save In KML Format?\nPress 'No' to save as Excel.", "Save Question", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 			if (result == DialogResult.No)
 			{
+				SaveFileDialog sfd = new SaveFileDialog();
+				sfd.Filter = "Text (*.txt) | *.txt";
+				sfd.DefaultExt = ".txt";
+
+				if (sfd.ShowDialog() == DialogResult.OK)
+				{
+					// New lines are not added to the log while it is being written. The file is
+					// overwritten, not appended.
+					cbPauseData.Checked = true;
+					string filename = sfd.FileName;
+					System.IO.StreamWriter file = new System.IO.StreamWriter(filename, false);
+
+					ListBox.ObjectCollection strData = lbData.Items;
+
+					foreach (string data in strData)
+					{
+						file.WriteLine(data);
+					}
+					file.Close();
+					cbPauseData.Checked = false;
+				}
 			}
 			else if (result == DialogResult.Yes)
 			{
