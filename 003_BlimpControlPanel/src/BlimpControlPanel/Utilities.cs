@@ -30,6 +30,39 @@ namespace BlimpControlPanel
         }
 
         /// <summary>
+        /// Converts an NMEA latitude (ddmm.mmmm) and its hemisphere to decimal degrees, negative
+        /// for "S"; "4807.038", "N" gives about 48.1173.
+        /// </summary>
+        public string ConvertLatitude(string strLatitude, string northSouth)
+        {
+            return ConvertDegreesMinutes(strLatitude, northSouth == "S");
+        }
+
+        /// <summary>
+        /// Converts an NMEA longitude (dddmm.mmmm) and its hemisphere to decimal degrees, negative
+        /// for "W".
+        /// </summary>
+        public string ConvertLongitude(string strLongitude, string eastWest)
+        {
+            return ConvertDegreesMinutes(strLongitude, eastWest == "W");
+        }
+
+        private string ConvertDegreesMinutes(string strDegreesMinutes, bool negative)
+        {
+            // Unparsable text yields "0", like the other conversions here.
+            double degrees = 0.0;
+            double degreesMinutes;
+            if (Double.TryParse(strDegreesMinutes, out degreesMinutes))
+            {
+                // The hundreds and up are whole degrees, the rest are minutes.
+                degrees = Math.Floor(degreesMinutes / 100) + (degreesMinutes % 100) / 60;
+                if (negative)
+                    degrees = -degrees;
+            }
+            return degrees.ToString();
+        }
+
+        /// <summary>
         /// Converts the readBytes to a string and adds a new line to the end.
         /// </summary>
         /// <param name="readBytes">byte[] readBytes</param>
