@@ -1,0 +1,42 @@
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Xunit;
+
+namespace BlimpControlPanel.Tests
+{
+    public class ConvertNmeaTests
+    {
+        [Fact]
+        public void Convert_WritesPlacemarksWithNameAndLookAtForEachValidGga()
+        {
+            controlPanelForm form = Ui.StartForm();
+            try
+            {
+                string path = Ui.TempFile(".kml");
+                Ui.Post(() => Ui.Field<ToolStripLabel>(form, "tslConvertNEMA").PerformClick());
+                Form dialog = Ui.WaitForDialog("Save File");
+                Ui.Run(() =>
+                {
+                    Ui.Field<TextBox>(dialog, "tbNMEAFilename").Text = Ui.RepositoryFile("stubs/vehicle/sample.txt");
+                    Ui.Field<TextBox>(dialog, "tbKMLFilename").Text = path;
+                });
+                Ui.Click(dialog, "Convert");
+                Ui.Click(Ui.WaitForDialog("Complete"), "OK");
+
+                XNamespace kml = "http://earth.google.com/kml/2.2";
+                XElement[] placemarks = XDocument.Load(path).Descendants(kml + "Placemark").Where(p => p.Element(kml + "Point") != null).ToArray();
+                // Five GGA sentences in the sample pass their checksum; the sixth does not.
+                Assert.Equal(5, placemarks.Length);
+                Assert.Equal(new[] { "-0", "-1", "-2", "-3", "-4" }, placemarks.Select(p => p.Element(kml + "name").Value));
+                XElement lookAt = placemarks[0].Element(kml + "LookAt");
+                Assert.Equal(11.516667, double.Parse(lookAt.Element(kml + "logitude").Value), 5);
+                Assert.Equal(48.1173, double.Parse(lookAt.Element(kml + "latitude").Value), 4);
+            }
+            finally
+            {
+                Ui.Run(() => form.Close());
+            }
+        }
+    }
+}
