@@ -16,7 +16,8 @@ namespace BlimpControlPanel.Tests
                 Assert.Equal("UAV Control Panel", Ui.Run(() => form.Text));
                 Assert.Equal("Disconnected", Ui.Run(() => Ui.Field<StatusStrip>(form, "statusStrip1").Items[0].Text));
                 Assert.True(Ui.Run(() => Ui.Field<ToolStrip>(form, "toolStrip1").Items.OfType<ToolStripButton>().All(b => b.Image != null)));
-                Assert.True(Ui.Run(() => form.Icon != null && Ui.Field<MotorControl>(form, "motorControl1").Controls.Count > 0));
+                Assert.True(Ui.Run(() => form.Icon != null));
+                Assert.Equal(2, Ui.Run(() => Ui.Field<ImageList>(Ui.Field<MotorControl>(form, "motorControl1"), "imageList1").Images.Count));
                 Assert.True(File.Exists(Ui.Field<string>(form, "currentFilename")));
             }
             finally
