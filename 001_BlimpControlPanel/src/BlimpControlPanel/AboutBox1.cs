@@ -13,8 +13,9 @@ namespace BlimpControlPanel
         {
             InitializeComponent();
             Assembly assembly = Assembly.GetExecutingAssembly();
-            this.Text = "About " + AssemblyAttribute<AssemblyProductAttribute>(assembly, a => a.Product);
-            this.labelProductName.Text = AssemblyAttribute<AssemblyProductAttribute>(assembly, a => a.Product);
+            string product = AssemblyAttribute<AssemblyProductAttribute>(assembly, a => a.Product);
+            this.Text = "About " + product;
+            this.labelProductName.Text = product;
             this.labelVersion.Text = "Version " + assembly.GetName().Version.ToString();
             this.labelCopyright.Text = AssemblyAttribute<AssemblyCopyrightAttribute>(assembly, a => a.Copyright);
             this.textBoxDescription.Text = AssemblyAttribute<AssemblyDescriptionAttribute>(assembly, a => a.Description);
