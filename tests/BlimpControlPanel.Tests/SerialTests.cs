@@ -50,6 +50,8 @@ namespace BlimpControlPanel.Tests
                     Ui.WaitFor(() => Settings.Default.BaudRate == 9600, "the settings to be saved");
                     Assert.Equal(Vehicle.Port, Settings.Default.ComPort);
                     Assert.Equal(7, Settings.Default.DataBits);
+                    Settings.Default.Reload();
+                    Assert.Equal("Blimp", Settings.Default.VehicleType);
 
                     Ui.Run(() => Ui.Field<ToolStripButton>(form, "tsbtnConnect").PerformClick());
                     Assert.Equal("Comm Port: " + Vehicle.Port + " Connected: 9600, None, 7", Status(form));

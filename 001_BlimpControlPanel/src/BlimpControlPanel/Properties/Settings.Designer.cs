@@ -45,14 +45,11 @@ namespace BlimpControlPanel.Properties {
             }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("Blimp")]
         public string VehicleType {
             get {
                 return ((string)(this["VehicleType"]));
-            }
-            set {
-                this["VehicleType"] = value;
             }
         }
     }
