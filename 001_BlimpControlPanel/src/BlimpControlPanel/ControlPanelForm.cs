@@ -858,7 +858,6 @@ namespace BlimpControlPanel
 				// Polls the command queue every 100 ms while the port is open.
 				while (spObject.IsOpen)
 				{
-					Application.DoEvents();
 					while (spObject.IsOpen && writeQueue.Count > 0) WriteSerialPort(spObject);
 					Thread.Sleep(100);
 				}
@@ -904,7 +903,6 @@ namespace BlimpControlPanel
 			{
 				while (spObject.IsOpen)
 				{
-					Application.DoEvents();
 					while (spObject.IsOpen && spObject.BytesToRead > 0) ReadSerialPort(spObject);
 				}
 			}
@@ -935,7 +933,6 @@ namespace BlimpControlPanel
 				byte[] byteData = new byte[count];
 				if (spObject.IsOpen)
 				{
-					Application.DoEvents();
 					String line = spObject.ReadLine();
 					if (line.Length == 0)
 						return;
