@@ -23,8 +23,9 @@ partial class xmlParsing
     /// Each entry in latLongAltArray must be a comma-separated line with longitude, latitude and
     /// altitude at indexes 2, 3 and 4; a shorter line throws and the error is shown in a message
     /// box.
+    /// Returns false when the file was not written.
     /// </summary>
-    public void saveKMLData(string fileName, string pathName, ArrayList latLongAltArray, ProgressBar p,bool savePathFile)
+    public bool saveKMLData(string fileName, string pathName, ArrayList latLongAltArray, ProgressBar p,bool savePathFile)
     {
         DialogResult dlgResult = DialogResult.Retry;
         XmlTextWriter xmlWriter = null;
@@ -40,7 +41,7 @@ partial class xmlParsing
                 {
                     dlgResult = MessageBox.Show(fileName + " Read-Only.  " + Environment.NewLine + "Retry or Cancel?", "File Read-Only", MessageBoxButtons.RetryCancel, MessageBoxIcon.Question);
                 }
-                if (dlgResult == DialogResult.Cancel) return;
+                if (dlgResult == DialogResult.Cancel) return false;
             }
             else
             {
@@ -68,28 +69,27 @@ partial class xmlParsing
             WriteXmlElement("name", pathName, xmlWriter);
             WriteXmlElement("description", "Path of the blimp.", xmlWriter);
 
-            // The icon and line styles are written only for the placemark file, because both path
-            // and points refer to them by id.
+            // The icon style is written only for the placemark file, whose points refer to it by
+            // id; the path in either file refers to the line style.
             if (!savePathFile)
-            {
                 WriteIconElement(xmlWriter, "paddle-a", "http://maps.google.com/mapfiles/kml/paddle/A.png", "32", "1");
-                // write line and polygon colors
-                WriteStyleElement(xmlWriter);
-            }
+            // write line and polygon colors
+            WriteStyleElement(xmlWriter);
             // write path coordinates
             WritePathElements(xmlWriter, latLongAltArray, "paddle-a",savePathFile);
 
-            // This second call always draws the line path, so every file ends with the extruded
-            // path whatever savePathFile is.
-            WritePathElements(xmlWriter, latLongAltArray, "paddle-a", true);
+            // The placemark file also ends with the extruded path; the path file holds it once.
+            if (!savePathFile)
+                WritePathElements(xmlWriter, latLongAltArray, "paddle-a", true);
 
             xmlWriter.WriteEndElement();
             xmlWriter.WriteEndElement();
-
+            return true;
         }
         catch (Exception e)
         {
             MessageBox.Show(e.Message);
+            return false;
         }
         finally
         {
@@ -252,7 +252,7 @@ partial class xmlParsing
     private void WriteLookAt(XmlTextWriter xmlWriter, string str)
     {
         // <LookAt>
-        //      <logitude>123.456</logitude>
+        //      <longitude>123.456</longitude>
         //      <latitude>78.987</latitude>
         //      <tilt>66</tilt>
         // </LookAt>
@@ -281,13 +281,12 @@ partial class xmlParsing
     /// <param name="str">string str</param>
     private static void WritePlacemarkLatLongElement(XmlTextWriter xmlWriter, string str)
     {
-        // <logitude>29.315</logitude> <latitude>-95.989</latitude>
+        // <longitude>29.315</longitude> <latitude>-95.989</latitude>
         // seperate the gps coordinates
         // format of the array  [0]time [1]time [2]longitude [3]latitude [4]altitude
         string[] tmpArray = str.Split(',');
 
-        xmlWriter.WriteStartElement("logitude");
-        // The element is written under the name "logitude" exactly as spelled here.
+        xmlWriter.WriteStartElement("longitude");
         xmlWriter.WriteString(tmpArray[2].Trim());
         xmlWriter.WriteEndElement();
 
@@ -384,7 +383,7 @@ partial class xmlParsing
     /// <returns>string timeString</returns>
     private string GetDateTimeStringFromGPSData(string str)
     {
-        // 2000-00-00T00:01:00
+        // 2007-06-12T03:11:17Z
         string[] tmpArray = str.Split(',');
         string time = "";
         string date = "";
@@ -392,8 +391,7 @@ partial class xmlParsing
         // get the strings
         foreach (string s in tmpArray)
         {
-            // Fields with ':' or '/' are parsed as time or date, but neither value is used in the
-            // returned string.
+            // Fields with ':' or '/' are parsed as time or date.
             if (s.Contains(":"))
             {
                 time = s.Trim();
@@ -402,10 +400,14 @@ partial class xmlParsing
             {
                 string[] dateArray = s.Split('/');
                 // under DMY format
-                date = "20" + dateArray[2].Trim() + "-" + dateArray[0].Trim() + "-" + dateArray[1].Trim();
+                date = "20" + dateArray[2].Trim() + "-" + dateArray[1].Trim() + "-" + dateArray[0].Trim();
             }
         }
+        // GPS time is UTC.
+        if (date != "" && time != "")
+            return (date + "T" + time + "Z");
 
+        // A row without a date or time gets a counted timestamp on a fixed day instead.
         // Each call moves the timestamp forward one minute, so points are one minute apart in file
         // order; after 59 minutes the hour rolls over, e.g. 00:59 becomes 01:00.
         lastMin++;
@@ -414,9 +416,8 @@ partial class xmlParsing
             lastHour++;
             lastMin = 0;
         }
-        // The date part is always the fixed string "2000-00-00", and lastHour is not wrapped at
-        // 24.
-        return ("2000-00-00" + "T" + lastHour.ToString("00") + ":" + lastMin.ToString("00") + ":00");
+        // The hour starts again at 00 after 23.
+        return ("2000-01-01" + "T" + (lastHour % 24).ToString("00") + ":" + lastMin.ToString("00") + ":00");
     }
 
     /// <summary>

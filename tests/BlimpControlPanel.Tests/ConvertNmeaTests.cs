@@ -30,8 +30,11 @@ namespace BlimpControlPanel.Tests
                 Assert.Equal(5, placemarks.Length);
                 Assert.Equal(new[] { "-0", "-1", "-2", "-3", "-4" }, placemarks.Select(p => p.Element(kml + "name").Value));
                 XElement lookAt = placemarks[0].Element(kml + "LookAt");
-                Assert.Equal(11.516667, double.Parse(lookAt.Element(kml + "logitude").Value), 5);
+                Assert.Equal(11.516667, double.Parse(lookAt.Element(kml + "longitude").Value), 5);
                 Assert.Equal(48.1173, double.Parse(lookAt.Element(kml + "latitude").Value), 4);
+                // The first GGA comes before any RMC sentence, so its time has no date yet.
+                Assert.Equal(new[] { "2000-01-01T00:01:00", "2094-03-23T12:35:12Z", "2094-03-23T12:35:14Z" },
+                    placemarks.Take(3).Select(p => p.Element(kml + "TimeStamp").Element(kml + "when").Value));
             }
             finally
             {

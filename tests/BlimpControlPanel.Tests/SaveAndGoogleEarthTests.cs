@@ -27,11 +27,15 @@ namespace BlimpControlPanel.Tests
                 Assert.Equal(545.4 * 3.2808399, earth.CameraAltitude, 3);
                 Assert.Equal(AltitudeModeGE.AbsoluteAltitudeGE, earth.CameraAltitudeMode);
 
+                Ui.Post(() => Ui.Field<ToolStripButton>(form, "tsbtnSave").PerformClick());
+                Ui.Click(Ui.WaitForDialog("Save Question"), "Yes");
+                Ui.Click(Ui.WaitForDialog("Save As"), "Cancel");
                 string path = Ui.TempFile(".kml");
                 Ui.Post(() => Ui.Field<ToolStripButton>(form, "tsbtnSave").PerformClick());
                 Ui.Click(Ui.WaitForDialog("Save Question"), "Yes");
                 Ui.AnswerFileDialog("Save As", path, "Save");
                 Ui.WaitFor(() => earth.OpenedFiles.Contains(path), "Google Earth to open the saved file");
+                Assert.Equal(new[] { path }, earth.OpenedFiles);
                 XElement document = XDocument.Load(path).Root.Element(Kml + "Document");
                 Assert.Equal("Path", document.Element(Kml + "name").Value);
                 string[] point = document.Descendants(Kml + "LineString").First().Element(Kml + "coordinates").Value.Trim().Split(',');

@@ -1297,7 +1297,7 @@ namespace BlimpControlPanel
 			{
 				string path = SaveKMLData();
 				// Open in Google Earth
-				ageClass.OpenKmlFile(path, 0);
+				if (path != "") ageClass.OpenKmlFile(path, 0);
 			}
 		}
 		private string SaveKMLData()
@@ -1306,7 +1306,7 @@ namespace BlimpControlPanel
 			// An empty string means the dialog was cancelled.
 			if (path == "") return "";
 			xmlParsing xmlp = new xmlParsing();
-			xmlp.saveKMLData(path, "Path", latLongAltArray, new ProgressBar(), true);
+			if (!xmlp.saveKMLData(path, "Path", latLongAltArray, new ProgressBar(), true)) return "";
 
 			return path;
 		}

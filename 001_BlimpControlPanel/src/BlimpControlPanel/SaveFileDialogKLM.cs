@@ -11,6 +11,10 @@ namespace BlimpControlPanel
         /// One text row per accepted fix; nothing clears it between Convert clicks.
         /// </summary>
         private ArrayList latLongAltArray;
+        /// <summary>
+        /// The date of the last valid RMC sentence, as GGA sentences carry none.
+        /// </summary>
+        private String date = "";
 
         public SaveFileDialogKLM()
         {
@@ -71,9 +75,8 @@ namespace BlimpControlPanel
             }
             nmeaFile.Close();
             xmlParsing xmlFile = new xmlParsing();
-            xmlFile.saveKMLData(tbKMLFilename.Text, this.tbPathname.Text, latLongAltArray , new ProgressBar() , false);
-
-            MessageBox.Show(this, "Conversion Complete", "Complete", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            if (xmlFile.saveKMLData(tbKMLFilename.Text, this.tbPathname.Text, latLongAltArray , new ProgressBar() , false))
+                MessageBox.Show(this, "Conversion Complete", "Complete", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
         }
 
@@ -100,11 +103,14 @@ namespace BlimpControlPanel
         {
             // A GGA sentence splits into 15 fields, with field 1 the time, 2 and 3 the latitude,
             // and 4 and 5 the longitude.
+            // A valid RMC sentence (13 fields) gives the date in field 9.
+            Utilities utilities = new Utilities();
+            if ((dataLine[0] == "$GPRMC") && (dataLine.Length == 13) && (dataLine[2] == "A") && CheckSumValid(dataLine))
+                date = utilities.FormatDate(dataLine[9]);
             if ((dataLine[0] == "$GPGGA") && (dataLine.Length == 15) && CheckSumValid(dataLine))
             {
-                Utilities utilities = new Utilities();
                 // Longitude is written before latitude in each row.
-                latLongAltArray.Add(utilities.FormatDate(dataLine[9]) + ", " + utilities.FormatTime(dataLine[1]) + ", "
+                latLongAltArray.Add(date + ", " + utilities.FormatTime(dataLine[1]) + ", "
                     + utilities.ConvertLongitude(dataLine[4], dataLine[5]) + ", " + utilities.ConvertLatitude(dataLine[2], dataLine[3])
                     + ", " + utilities.ConvertMetersToFeet(dataLine[9]));
             }
