@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
@@ -57,10 +58,11 @@ partial class xmlParsing
             xmlWriter.WriteStartElement("Point");
             // KML orders a coordinate as longitude,latitude,altitude, even though the parameters
             // arrive as latitude, longitude.
+            // KML numbers take a decimal point in any culture.
             string latLongAltStr = 
-                longitude.ToString() + "," +
-                latitude.ToString() + "," +
-                altitude.ToString();
+                longitude.ToString(CultureInfo.InvariantCulture) + "," +
+                latitude.ToString(CultureInfo.InvariantCulture) + "," +
+                altitude.ToString(CultureInfo.InvariantCulture);
             WriteXmlElement("coordinates", latLongAltStr, xmlWriter);
             xmlWriter.WriteEndElement();	//need one end-element for "Point"
             xmlWriter.WriteEndElement();	//need one end-element for "Placemark"

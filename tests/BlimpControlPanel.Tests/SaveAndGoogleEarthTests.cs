@@ -1,8 +1,11 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using EARTHLib;
+using PolyMonControls;
 using Xunit;
 
 namespace BlimpControlPanel.Tests
@@ -49,6 +52,36 @@ namespace BlimpControlPanel.Tests
             }
             finally
             {
+                Ui.Run(() => form.Close());
+            }
+        }
+
+        [Fact]
+        public void CommaDecimalCulture_FixAndNetworkLinkKeepDecimalPoints()
+        {
+            controlPanelForm form = Ui.StartForm();
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                // The calls below run on the UI thread with this thread's culture.
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                Ui.Call(form, "UpdateDataBoxes", Gga);
+                Ui.Call(form, "UpdateDataBoxes", Rmc);
+                ApplicationGEClass earth = Ui.Field<ApplicationGEClass>(form, "ageClass");
+                Assert.Equal(48.1173, earth.CameraLatitude, 4);
+                Assert.Equal(545.4 * 3.2808399, earth.CameraAltitude, 3);
+                Ui.Call(form, "UpdateDataBoxes", "$GPVTG,084.4,T,081.3,M,022.4,N,041.5,K,A*25");
+                Assert.Equal(41.5 * 0.621371192, Ui.Run(() => Ui.Field<RadialGauge>(form, "rgSpeed").Value), 3);
+                Assert.Equal(84.4, Ui.Run(() => Ui.Field<RadialGauge>(form, "rgHeading").Value), 3);
+
+                xmlParsing networkLink = new xmlParsing();
+                Ui.Run(() => networkLink.saveKMLNetworkLinkCoordinates(48.5, 11.25, 545.5));
+                XNamespace kml = "http://www.opengis.net/kml/2.2";
+                Assert.Equal("11.25,48.5,545.5", XDocument.Load(Ui.Field<string>(networkLink, "nwlUpdateFilename")).Descendants(kml + "coordinates").Single().Value);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
                 Ui.Run(() => form.Close());
             }
         }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using System.IO.Ports;
 using System.IO;
@@ -1070,7 +1071,7 @@ namespace BlimpControlPanel
 				double heading = 0;
 				// Heading is shown only at 1 MPH or more; below that both the needle and the label
 				// read 0.
-				if (speed >= 1 && double.TryParse(pcHeading.ParameterValue, out heading))
+				if (speed >= 1 && double.TryParse(pcHeading.ParameterValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out heading))
 				{
 					lblHeading.Text = heading.ToString();
 					rgHeading.Value = heading;
@@ -1089,7 +1090,7 @@ namespace BlimpControlPanel
 		{
 			double speedKM = 0;
 			double speedMPH = 0.0;
-			if (double.TryParse(strSpeedInKM, out speedKM))
+			if (double.TryParse(strSpeedInKM, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out speedKM))
 				speedMPH = speedKM * 0.621371192;
 			return speedMPH.ToString();
 		}
@@ -1134,7 +1135,9 @@ namespace BlimpControlPanel
 			double _altitude = 0;
 			// Altitude comes from the last GGA sentence. Until one has been parsed, pcAltitude
 			// still reads "--", so the view does not move.
-			if (double.TryParse(latitude, out _latitude) && double.TryParse(longitude, out _longitude) && double.TryParse(pcAltitude.ParameterValue, out _altitude))
+			// The three hold a decimal point in any culture.
+			NumberStyles number = NumberStyles.Float | NumberStyles.AllowThousands;
+			if (double.TryParse(latitude, number, CultureInfo.InvariantCulture, out _latitude) && double.TryParse(longitude, number, CultureInfo.InvariantCulture, out _longitude) && double.TryParse(pcAltitude.ParameterValue, number, CultureInfo.InvariantCulture, out _altitude))
 			{
 				bgAltitude.Value = _altitude;
 				geCntrl.GotoPoint(_longitude, _latitude, _altitude);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 
 namespace BlimpControlPanel
@@ -7,6 +8,8 @@ namespace BlimpControlPanel
     /// Stateless helpers for turning logged GPS and serial values into display strings; every
     /// method returns a fallback value rather than throwing on bad text, but a null argument is not
     /// guarded against.
+    /// Numbers are read and written with a decimal point, as NMEA and KML have them, whatever the
+    /// culture.
     /// </summary>
     class Utilities
     {
@@ -22,11 +25,11 @@ namespace BlimpControlPanel
             double doubleMt;
             // Unparsable text yields "0" rather than an error, so "12.5" gives about 41.01 feet
             // and "abc" gives 0.
-            if (Double.TryParse(strMeters, out doubleMt))
+            if (Double.TryParse(strMeters, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out doubleMt))
             {
                 doubleFt = doubleMt * 3.2808399;
             }
-            return doubleFt.ToString();
+            return doubleFt.ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -52,14 +55,14 @@ namespace BlimpControlPanel
             // Unparsable text yields "0", like the other conversions here.
             double degrees = 0.0;
             double degreesMinutes;
-            if (Double.TryParse(strDegreesMinutes, out degreesMinutes))
+            if (Double.TryParse(strDegreesMinutes, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out degreesMinutes))
             {
                 // The hundreds and up are whole degrees, the rest are minutes.
                 degrees = Math.Floor(degreesMinutes / 100) + (degreesMinutes % 100) / 60;
                 if (negative)
                     degrees = -degrees;
             }
-            return degrees.ToString();
+            return degrees.ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -141,7 +144,7 @@ namespace BlimpControlPanel
             double val;
             foreach (string str in dataLine)
             {
-                if (Double.TryParse(str, out val))
+                if (Double.TryParse(str, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out val))
                 {
                     data[cnt++] = val;
                 }
