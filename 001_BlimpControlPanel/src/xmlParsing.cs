@@ -10,7 +10,7 @@ using System.Xml;
 
 partial class xmlParsing
 {
-    String nwlUpdateFilename = "C:\\test.kml";
+    String nwlUpdateFilename = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "test.kml");
 
     public void saveKMLNetworkLinkCoordinates(double latitude, double longitude, double altitude)
     {

@@ -88,7 +88,7 @@ namespace BlimpControlPanel
 		private const int DATA_HEADING_INDEX = 8;
 		private string lastCommandSent = "";
 		private int lastReceivedIndex = -1;
-		private string filenamebase = "C:\\gpsLog";
+		private string filenamebase = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "gpsLog");
 		private string currentFilename = "";
 		private StreamWriter sw = null;
 		private delegate void UpdateDataCallBack(String newline);
