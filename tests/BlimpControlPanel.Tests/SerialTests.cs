@@ -124,6 +124,8 @@ namespace BlimpControlPanel.Tests
         {
             using (Vehicle vehicle = new Vehicle(silent))
             {
+                // The threads may touch the motor controls only through the UI thread.
+                Control.CheckForIllegalCrossThreadCalls = true;
                 controlPanelForm form = ConnectedForm(Vehicle.Port);
                 try
                 {
@@ -136,6 +138,7 @@ namespace BlimpControlPanel.Tests
                 finally
                 {
                     Ui.Run(() => form.Close());
+                    Control.CheckForIllegalCrossThreadCalls = false;
                 }
             }
         }

@@ -734,7 +734,7 @@ namespace BlimpControlPanel
 		#endregion // Constructor
 		private void motorControl1_writeCommand(string message)
 		{
-			writeQueue.Enqueue(message);
+			lock (writeQueue) writeQueue.Enqueue(message);
 		}
 
 		private void connectDisconnect()
@@ -774,7 +774,11 @@ namespace BlimpControlPanel
 					}
 				}
 			}
-			catch { }
+			catch (Exception ex)
+			{
+				MessageBox.Show(this, ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return false;
+			}
 			return true;
 		}
 		private void StartSendThread()
@@ -873,8 +877,9 @@ namespace BlimpControlPanel
 			byte numRetries = 0;
 			while (writeQueue.Count > 0)
 			{
-				motorControl1.Enabled = false;
-				LastCommand = writeQueue.Dequeue();
+				// The motor controls belong to the UI thread; this runs on the send thread.
+				Invoke((MethodInvoker)delegate { motorControl1.Enabled = false; });
+				lock (writeQueue) LastCommand = writeQueue.Dequeue();
 				numRetries = 0;
 				// Each command is sent at most 3 times and waits up to 1000 ms for its echo, so an
 				// unanswered command holds the queue for about 3 s. An empty dequeued string is
@@ -889,11 +894,11 @@ namespace BlimpControlPanel
 					ewh.WaitOne(1000, false);
 					numRetries++;
 				}
-				motorControl1.Enabled = true;
+				Invoke((MethodInvoker)delegate { motorControl1.Enabled = true; });
 			}
 			// LastCommand is still non-empty only if the last command dequeued was never echoed. A
 			// successful echo sets the label to true from the read thread instead.
-			if (LastCommand != "") motorControl1.SetCommandStatusLabel(false);
+			if (LastCommand != "") Invoke((MethodInvoker)delegate { motorControl1.SetCommandStatusLabel(false); });
 			LastCommand = "";
 		}
 		private void serialPortReadThread(object sp)
@@ -943,7 +948,7 @@ namespace BlimpControlPanel
 						{
 							ewh.Set();
 							LastCommand = "";
-							motorControl1.SetCommandStatusLabel(true);
+							Invoke((MethodInvoker)delegate { motorControl1.SetCommandStatusLabel(true); });
 						}
 					}
 					UpdateData(line);
