@@ -1290,15 +1290,20 @@ namespace BlimpControlPanel
 					cbPauseData.Checked = true;
 					string filename = sfd.FileName;
 					System.IO.StreamWriter file = new System.IO.StreamWriter(filename, false);
-
-					ListBox.ObjectCollection strData = lbData.Items;
-
-					foreach (string data in strData)
+					try
 					{
-						file.WriteLine(data);
+						ListBox.ObjectCollection strData = lbData.Items;
+
+						foreach (string data in strData)
+						{
+							file.WriteLine(data);
+						}
 					}
-					file.Close();
-					cbPauseData.Checked = false;
+					finally
+					{
+						file.Close();
+						cbPauseData.Checked = false;
+					}
 				}
 			}
 			else if (result == DialogResult.Yes)
