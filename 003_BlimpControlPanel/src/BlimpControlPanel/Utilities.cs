@@ -73,10 +73,9 @@ namespace BlimpControlPanel
         /// 
         public string ConvertBytesToString(byte[] readBytes)
         {
-            // The bytes are decoded as UTF-7, so a '+' in the input starts a shifted sequence and
-            // may not come through as a literal plus sign.
-            System.Text.UTF7Encoding encodeUTF7 = new System.Text.UTF7Encoding();
-            string str = encodeUTF7.GetString(readBytes);
+            // The bytes are decoded as ASCII, the serial data's text.
+            System.Text.ASCIIEncoding encodeASCII = new System.Text.ASCIIEncoding();
+            string str = encodeASCII.GetString(readBytes);
             // add a new line after the converted string
             str = str + System.Environment.NewLine;
             return (str);
