@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -7,6 +8,20 @@ namespace BlimpControlPanel.Tests
 {
     public class ConvertNmeaTests
     {
+        /// <summary>Converts the sample; the result completes when the toolbar click has returned.</summary>
+        private static IAsyncResult Convert(controlPanelForm form, string kmlPath)
+        {
+            IAsyncResult click = Ui.Post(() => Ui.Field<ToolStripLabel>(form, "tslConvertNEMA").PerformClick());
+            Form dialog = Ui.WaitForDialog("Save File");
+            Ui.Run(() =>
+            {
+                Ui.Field<TextBox>(dialog, "tbNMEAFilename").Text = Ui.RepositoryFile("stubs/vehicle/sample.txt");
+                Ui.Field<TextBox>(dialog, "tbKMLFilename").Text = kmlPath;
+            });
+            Ui.Click(dialog, "Convert");
+            return click;
+        }
+
         [Fact]
         public void Convert_WritesPlacemarksWithNameAndLookAtForEachValidGga()
         {
@@ -14,14 +29,7 @@ namespace BlimpControlPanel.Tests
             try
             {
                 string path = Ui.TempFile(".kml");
-                Ui.Post(() => Ui.Field<ToolStripLabel>(form, "tslConvertNEMA").PerformClick());
-                Form dialog = Ui.WaitForDialog("Save File");
-                Ui.Run(() =>
-                {
-                    Ui.Field<TextBox>(dialog, "tbNMEAFilename").Text = Ui.RepositoryFile("stubs/vehicle/sample.txt");
-                    Ui.Field<TextBox>(dialog, "tbKMLFilename").Text = path;
-                });
-                Ui.Click(dialog, "Convert");
+                Convert(form, path);
                 Ui.Click(Ui.WaitForDialog("Complete"), "OK");
 
                 XNamespace kml = "http://earth.google.com/kml/2.2";
@@ -35,6 +43,24 @@ namespace BlimpControlPanel.Tests
                 // The first GGA comes before any RMC sentence, so its time has no date yet.
                 Assert.Equal(new[] { "2000-01-01T00:01:00", "2094-03-23T12:35:12Z", "2094-03-23T12:35:14Z" },
                     placemarks.Take(3).Select(p => p.Element(kml + "TimeStamp").Element(kml + "when").Value));
+            }
+            finally
+            {
+                Ui.Run(() => form.Close());
+            }
+        }
+
+        [Fact]
+        public void Convert_KmlFileNotWritten_ShowsTheErrorAndNoCompletion()
+        {
+            controlPanelForm form = Ui.StartForm();
+            try
+            {
+                IAsyncResult click = Convert(form, "/no such folder/path.kml");
+                // The writer's error box has no caption.
+                Ui.Click(Ui.WaitForDialog(""), "OK");
+                Ui.WaitFor(() => click.IsCompleted || Application.OpenForms.Cast<Form>().Any(f => f.Text == "Complete"), "the conversion to end");
+                Assert.True(click.IsCompleted, "Conversion Complete was shown");
             }
             finally
             {

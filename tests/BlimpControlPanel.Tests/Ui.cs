@@ -40,7 +40,7 @@ namespace BlimpControlPanel.Tests
         public static T Run<T>(Func<T> function) { return (T)invoker.Invoke(function); }
         public static void Run(Action action) { invoker.Invoke(action); }
         /// <summary>For clicks that open a modal dialog: the UI thread stays in its loop.</summary>
-        public static void Post(Action action) { invoker.BeginInvoke(action); }
+        public static IAsyncResult Post(Action action) { return invoker.BeginInvoke(action); }
 
         public static void WaitFor(Func<bool> condition, string what, int milliseconds = 15000)
         {
