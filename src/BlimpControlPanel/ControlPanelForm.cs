@@ -44,7 +44,7 @@ namespace BlimpControlPanel
 		private ParameterControl pcNorthSouth;
 		private ParameterControl pcEastWest;
 		private System.Windows.Forms.CheckBox cbPauseData;
-		private System.Windows.Forms.ToolStripLabel tslConvertNEMA;
+		private System.Windows.Forms.ToolStripLabel tslConvertNMEA;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
 		private System.Windows.Forms.TabControl tabControl1;
 		private System.Windows.Forms.TabPage tpGoogleEarth;
@@ -161,7 +161,7 @@ namespace BlimpControlPanel
 			this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
 			this.tsbtnLogGPSData = new System.Windows.Forms.ToolStripButton();
 			this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-			this.tslConvertNEMA = new System.Windows.Forms.ToolStripLabel();
+			this.tslConvertNMEA = new System.Windows.Forms.ToolStripLabel();
 			this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
 			this.panelGoogleEarth = new System.Windows.Forms.Panel();
 			this.cbPauseData = new System.Windows.Forms.CheckBox();
@@ -387,7 +387,7 @@ namespace BlimpControlPanel
             this.toolStripSeparator1,
             this.tsbtnLogGPSData,
             this.toolStripSeparator2,
-            this.tslConvertNEMA});
+            this.tslConvertNMEA});
 			this.toolStrip1.Location = new System.Drawing.Point(0, 0);
 			this.toolStrip1.Name = "toolStrip1";
 			this.toolStrip1.Size = new System.Drawing.Size(1085, 25);
@@ -465,13 +465,13 @@ namespace BlimpControlPanel
 			this.toolStripSeparator2.Padding = new System.Windows.Forms.Padding(5, 0, 5, 0);
 			this.toolStripSeparator2.Size = new System.Drawing.Size(6, 25);
 			// 
-			// tslConvertNEMA
+			// tslConvertNMEA
 			// 
-			this.tslConvertNEMA.Image = global::BlimpControlPanel.Properties.Resources.application_form_edit;
-			this.tslConvertNEMA.Name = "tslConvertNEMA";
-			this.tslConvertNEMA.Size = new System.Drawing.Size(102, 22);
-			this.tslConvertNEMA.Text = "Convert NMEA";
-			this.tslConvertNEMA.Click += new System.EventHandler(this.tslConvertNEMA_Click);
+			this.tslConvertNMEA.Image = global::BlimpControlPanel.Properties.Resources.application_form_edit;
+			this.tslConvertNMEA.Name = "tslConvertNMEA";
+			this.tslConvertNMEA.Size = new System.Drawing.Size(102, 22);
+			this.tslConvertNMEA.Text = "Convert NMEA";
+			this.tslConvertNMEA.Click += new System.EventHandler(this.tslConvertNMEA_Click);
 			// 
 			// panelGoogleEarth
 			// 
@@ -982,10 +982,10 @@ namespace BlimpControlPanel
 				this.lbData.Items.Add(newLine.TrimEnd());
 				this.lbData.SelectedIndex = this.lbData.Items.Count - 1;
 			}
-			SaveFileDialogKLM sfdKLM = new SaveFileDialogKLM();
+			SaveFileDialogKML sfdKML = new SaveFileDialogKML();
 			// The list box shows every line, but only lines that pass the checksum update the
 			// gauges or reach the log file.
-			if (sfdKLM.CheckSumValid(new string[] { newLine }) == false) return;
+			if (sfdKML.CheckSumValid(new string[] { newLine }) == false) return;
 			UpdateParameters(newLine.Split(','));
 
 			/// Only add to log file if data is valid
@@ -1348,9 +1348,9 @@ namespace BlimpControlPanel
 
 		#endregion // Button Click events...
 
-		private void tslConvertNEMA_Click(object sender, EventArgs e)
+		private void tslConvertNMEA_Click(object sender, EventArgs e)
 		{
-			SaveFileDialogKLM sfkml = new SaveFileDialogKLM();
+			SaveFileDialogKML sfkml = new SaveFileDialogKML();
 			sfkml.ShowDialog();
 		}
 		private void tpControls_Click(object sender, EventArgs e)

@@ -11,7 +11,7 @@ namespace BlimpControlPanel.Tests
         /// <summary>Converts the sample; the result completes when the toolbar click has returned.</summary>
         private static IAsyncResult Convert(controlPanelForm form, string kmlPath)
         {
-            IAsyncResult click = Ui.Post(() => Ui.Field<ToolStripLabel>(form, "tslConvertNEMA").PerformClick());
+            IAsyncResult click = Ui.Post(() => Ui.Field<ToolStripLabel>(form, "tslConvertNMEA").PerformClick());
             Form dialog = Ui.WaitForDialog("Save File");
             Ui.Run(() =>
             {

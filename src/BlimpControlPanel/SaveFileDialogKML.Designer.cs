@@ -1,6 +1,6 @@
 namespace BlimpControlPanel
 {
-    partial class SaveFileDialogKLM
+    partial class SaveFileDialogKML
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -119,7 +119,7 @@ namespace BlimpControlPanel
             this.tbPathname.TabIndex = 8;
             this.tbPathname.Text = "Vehicle Path";
             // 
-            // SaveFileDialogKLM
+            // SaveFileDialogKML
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -137,7 +137,7 @@ namespace BlimpControlPanel
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "SaveFileDialogKLM";
+            this.Name = "SaveFileDialogKML";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.Text = "Save File";

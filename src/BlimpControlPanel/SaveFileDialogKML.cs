@@ -5,7 +5,7 @@ using System.IO;
 
 namespace BlimpControlPanel
 {
-    public partial class SaveFileDialogKLM : Form
+    public partial class SaveFileDialogKML : Form
     {
         /// <summary>
         /// One text row per accepted fix; nothing clears it between Convert clicks.
@@ -16,7 +16,7 @@ namespace BlimpControlPanel
         /// </summary>
         private String date = "";
 
-        public SaveFileDialogKLM()
+        public SaveFileDialogKML()
         {
             InitializeComponent();
 
