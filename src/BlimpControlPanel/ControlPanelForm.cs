@@ -98,7 +98,7 @@ namespace BlimpControlPanel
 		IContainer components = null;
 		readonly IntPtr HWND_TOP = new IntPtr(0);
 		static readonly uint SWP_SHOWWINDOW = 0x0040;
-		private ulong curTime = 0;
+		private ulong fixCount = 0;
 		private double tickerLat = -83.1523233333333;
 		private double tickerLong = 42.679185;
 		private double tickerAlt = 788.71391196;
@@ -767,7 +767,7 @@ namespace BlimpControlPanel
 					else
 					{
 						// Reset before the threads start so the count covers only this connection.
-						curTime = 0;
+						fixCount = 0;
 						UpdateLabelsAndButtons(true);
 						StartReadThread();
 						StartSendThread();
@@ -1192,7 +1192,7 @@ namespace BlimpControlPanel
 				{
 					// Counts GGA fixes that have a numeric altitude. It is reset to 0 on each
 					// connect.
-					curTime++;
+					fixCount++;
 				}
 			}
 		}

@@ -19,8 +19,8 @@ namespace BlimpControlPanel
             this.btnCancel = new System.Windows.Forms.Button();
             this.tbNMEAFilename = new System.Windows.Forms.TextBox();
             this.btnBrowseNMEAData = new System.Windows.Forms.Button();
-            this.lblPathFile = new System.Windows.Forms.Label();
-            this.lblTimeFilename = new System.Windows.Forms.Label();
+            this.lblNMEAFilename = new System.Windows.Forms.Label();
+            this.lblKMLFilename = new System.Windows.Forms.Label();
             this.btnBrowseKmlFile = new System.Windows.Forms.Button();
             this.tbKMLFilename = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
@@ -67,23 +67,23 @@ namespace BlimpControlPanel
             this.btnBrowseNMEAData.UseVisualStyleBackColor = true;
             this.btnBrowseNMEAData.Click += new System.EventHandler(this.btnBrowseNMEAData_Click);
             // 
-            // lblPathFile
+            // lblNMEAFilename
             // 
-            this.lblPathFile.AutoSize = true;
-            this.lblPathFile.Location = new System.Drawing.Point(13, 6);
-            this.lblPathFile.Name = "lblPathFile";
-            this.lblPathFile.Size = new System.Drawing.Size(86, 13);
-            this.lblPathFile.TabIndex = 4;
-            this.lblPathFile.Text = "NMEA Filename:";
+            this.lblNMEAFilename.AutoSize = true;
+            this.lblNMEAFilename.Location = new System.Drawing.Point(13, 6);
+            this.lblNMEAFilename.Name = "lblNMEAFilename";
+            this.lblNMEAFilename.Size = new System.Drawing.Size(86, 13);
+            this.lblNMEAFilename.TabIndex = 4;
+            this.lblNMEAFilename.Text = "NMEA Filename:";
             // 
-            // lblTimeFilename
+            // lblKMLFilename
             // 
-            this.lblTimeFilename.AutoSize = true;
-            this.lblTimeFilename.Location = new System.Drawing.Point(13, 57);
-            this.lblTimeFilename.Name = "lblTimeFilename";
-            this.lblTimeFilename.Size = new System.Drawing.Size(77, 13);
-            this.lblTimeFilename.TabIndex = 7;
-            this.lblTimeFilename.Text = "KML Filename:";
+            this.lblKMLFilename.AutoSize = true;
+            this.lblKMLFilename.Location = new System.Drawing.Point(13, 57);
+            this.lblKMLFilename.Name = "lblKMLFilename";
+            this.lblKMLFilename.Size = new System.Drawing.Size(77, 13);
+            this.lblKMLFilename.TabIndex = 7;
+            this.lblKMLFilename.Text = "KML Filename:";
             // 
             // btnBrowseKmlFile
             // 
@@ -126,10 +126,10 @@ namespace BlimpControlPanel
             this.ClientSize = new System.Drawing.Size(461, 192);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.tbPathname);
-            this.Controls.Add(this.lblTimeFilename);
+            this.Controls.Add(this.lblKMLFilename);
             this.Controls.Add(this.btnBrowseKmlFile);
             this.Controls.Add(this.tbKMLFilename);
-            this.Controls.Add(this.lblPathFile);
+            this.Controls.Add(this.lblNMEAFilename);
             this.Controls.Add(this.btnBrowseNMEAData);
             this.Controls.Add(this.tbNMEAFilename);
             this.Controls.Add(this.btnCancel);
@@ -149,8 +149,8 @@ namespace BlimpControlPanel
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.TextBox tbNMEAFilename;
         private System.Windows.Forms.Button btnBrowseNMEAData;
-        private System.Windows.Forms.Label lblPathFile;
-        private System.Windows.Forms.Label lblTimeFilename;
+        private System.Windows.Forms.Label lblNMEAFilename;
+        private System.Windows.Forms.Label lblKMLFilename;
         private System.Windows.Forms.Button btnBrowseKmlFile;
         private System.Windows.Forms.TextBox tbKMLFilename;
         private System.Windows.Forms.Label label1;

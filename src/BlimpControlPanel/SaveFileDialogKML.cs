@@ -27,14 +27,14 @@ namespace BlimpControlPanel
         private void btnBrowseNMEAData_Click(object sender, EventArgs e)
         {
             //Open the Dialog
-          OpenFileDialog openkmlfile=new OpenFileDialog();
-          openkmlfile.DefaultExt = "*.txt";
-          openkmlfile.Filter = "Text (*.txt)|*.txt|All Files (*.*)|*.*";
-          openkmlfile.AddExtension = true;
+          OpenFileDialog openNMEAFile=new OpenFileDialog();
+          openNMEAFile.DefaultExt = "*.txt";
+          openNMEAFile.Filter = "Text (*.txt)|*.txt|All Files (*.*)|*.*";
+          openNMEAFile.AddExtension = true;
 
-          DialogResult result = openkmlfile.ShowDialog();
+          DialogResult result = openNMEAFile.ShowDialog();
           if (result == DialogResult.OK)
-              this.tbNMEAFilename.Text = openkmlfile.FileName;
+              this.tbNMEAFilename.Text = openNMEAFile.FileName;
         }
 
         private void btnBrowseKmlFile_Click(object sender, EventArgs e)

@@ -59,11 +59,11 @@ partial class xmlParsing
             // KML orders a coordinate as longitude,latitude,altitude, even though the parameters
             // arrive as latitude, longitude.
             // KML numbers take a decimal point in any culture.
-            string latLongAltStr = 
+            string longLatAltStr = 
                 longitude.ToString(CultureInfo.InvariantCulture) + "," +
                 latitude.ToString(CultureInfo.InvariantCulture) + "," +
                 altitude.ToString(CultureInfo.InvariantCulture);
-            WriteXmlElement("coordinates", latLongAltStr, xmlWriter);
+            WriteXmlElement("coordinates", longLatAltStr, xmlWriter);
             xmlWriter.WriteEndElement();	//need one end-element for "Point"
             xmlWriter.WriteEndElement();	//need one end-element for "Placemark"
 

@@ -109,9 +109,9 @@ partial class xmlParsing
     /// <param name="xmlWriter">XmlTextWriter xmlWriter</param>
     /// <param name="iconName">string iconName</param>
     /// <param name="href">string href</param>
-    /// <param name="xSize">string xSize</param>
-    /// <param name="ySize">string ySize</param>
-    private void WriteIconElement(XmlTextWriter xmlWriter, string iconName, string href, string xSize, string ySize)
+    /// <param name="hotSpotX">string hotSpotX</param>
+    /// <param name="hotSpotY">string hotSpotY</param>
+    private void WriteIconElement(XmlTextWriter xmlWriter, string iconName, string href, string hotSpotX, string hotSpotY)
     {
         // default placemarker point
         //         <Style id="paddle-a">
@@ -132,8 +132,8 @@ partial class xmlParsing
         xmlWriter.WriteEndElement();
         xmlWriter.WriteEndElement();
         xmlWriter.WriteStartElement("hotSpot");
-        xmlWriter.WriteAttributeString("x", xSize);
-        xmlWriter.WriteAttributeString("y", ySize);
+        xmlWriter.WriteAttributeString("x", hotSpotX);
+        xmlWriter.WriteAttributeString("y", hotSpotY);
         xmlWriter.WriteAttributeString("xunits", "pixels");
         xmlWriter.WriteAttributeString("yunits", "pixels");
         xmlWriter.WriteEndElement();
