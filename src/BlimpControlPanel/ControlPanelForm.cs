@@ -935,8 +935,6 @@ namespace BlimpControlPanel
 			try
 			{
 				SerialPort spObject = (SerialPort)sp;
-				int count = spObject.BytesToRead;
-				byte[] byteData = new byte[count];
 				if (spObject.IsOpen)
 				{
 					String line = spObject.ReadLine();
@@ -970,7 +968,7 @@ namespace BlimpControlPanel
 				UpdateDataCallBack uicallback = new UpdateDataCallBack(UpdateDataBoxes);
 				// Invoke is synchronous, so the read thread waits until the UI thread has handled
 				// this line before it reads the next one.
-				Invoke(uicallback, new object[] { (newline) });
+				Invoke(uicallback, new object[] { newline });
 			}
 			else
 				UpdateDataBoxes(newline);
@@ -1207,7 +1205,7 @@ namespace BlimpControlPanel
 			// date, latitude, longitude and so on, and wrap from heading back to data-valid.
 			// Example: "12:34:56", then a date line, then a latitude line.
 			if (parameterData[0].Split(':').Length > 1)
-				lastReceivedIndex = 2;
+				lastReceivedIndex = DATA_TIME_INDEX;
 			else if (lastReceivedIndex == -1)
 				return;
 			switch (lastReceivedIndex)
@@ -1288,13 +1286,10 @@ namespace BlimpControlPanel
 					// New lines are not added to the log while it is being written. The file is
 					// overwritten, not appended.
 					cbPauseData.Checked = true;
-					string filename = sfd.FileName;
-					System.IO.StreamWriter file = new System.IO.StreamWriter(filename, false);
+					System.IO.StreamWriter file = new System.IO.StreamWriter(sfd.FileName, false);
 					try
 					{
-						ListBox.ObjectCollection strData = lbData.Items;
-
-						foreach (string data in strData)
+						foreach (string data in lbData.Items)
 						{
 							file.WriteLine(data);
 						}

@@ -35,8 +35,7 @@ partial class xmlParsing
             }
             else
             {
-                Stream void1 = File.Create(nwlUpdateFilename);
-                void1.Close();
+                File.Create(nwlUpdateFilename).Close();
             }
 
             // This overwrites any existing content. The earlier File.Create only guarantees that
